@@ -47,7 +47,7 @@ public GameObject yes,no;
                             Playbutton();
                             }
                             if(hit.collider.gameObject == Exit) {
-                            Application.Quit();
+                            confomExit();
                             }
 
                             if(hit.collider.gameObject == More) {

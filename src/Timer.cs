@@ -35,6 +35,7 @@ public class Timer : MonoBehaviour {
         reset();
         startTime = 0;
         start=Time.timeSinceLevelLoad;
+        SetTimeDuration(GameController.TimerPerlevel[Application.loadedLevel-4]);
         isStarted = true;
         isPaused = false;
     }
@@ -49,8 +50,7 @@ public class Timer : MonoBehaviour {
 
         PlayerPrefs.SetInt("Seconds", Mathf.RoundToInt((float)seconds));
 
-        // timeDelay is never set here, so Toggle fires when elapsed time reaches the value given
-        // to SetTimeDuration, or 0 if none was given.
+        // Start sets timeDelay to the same limit, so Toggle fires when elapsed time reaches it.
         if (Toggle() && !GameController.IsGameOver)
         {
             GameObject.Find("Main Camera").SendMessage("GameOverMessage", 2);

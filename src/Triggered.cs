@@ -17,9 +17,9 @@ public class Triggered : MonoBehaviour {
     {
         if (changeLook)
         {
-            // Keeps running until both PickUp and dropDown have set shiftControl. After that the
-            // truck camera is not overwritten.
-            if ((!PickUp.shiftControl) || (!dropDown.shiftControl))
+            // Stops as soon as PickUp or dropDown has set shiftControl, so the truck camera is not
+            // overwritten.
+            if ((!PickUp.shiftControl) && (!dropDown.shiftControl))
             {
                 GameObject.Find("Main Camera").GetComponent<SmoothFollow>().SetTarget(GameObject.Find("lookToFork").transform);
                 GameObject.Find("Main Camera").GetComponent<SmoothFollow>().distance = 2;
@@ -28,7 +28,7 @@ public class Triggered : MonoBehaviour {
         }
         else
         {
-            if ((!PickUp.shiftControl) || (!dropDown.shiftControl))
+            if ((!PickUp.shiftControl) && (!dropDown.shiftControl))
             {
                 GameObject.Find("Main Camera").GetComponent<SmoothFollow>().SetTarget(GameObject.Find("forklifter").transform);
                 GameObject.Find("Main Camera").GetComponent<SmoothFollow>().distance = 2.5f;

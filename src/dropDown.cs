@@ -47,9 +47,8 @@ public class dropDown : MonoBehaviour
         }
         
        
-        // True on every frame once count reaches 6, so levelCompleted gets invoked many times
-        // until gameOver is set.
-        if (count == 6 && !gameOver)
+        // shiftControl makes levelCompleted get scheduled once.
+        if (count == 6 && !gameOver && !shiftControl)
         {
             shiftControl = true;
 
@@ -139,7 +138,7 @@ public class dropDown : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets gameOver so Update stops scheduling new calls. Calls already queued still send code 1.
+    /// Sends code 1 once; gameOver stops a later crash message from this crate.
     /// </summary>
     void levelCompleted() {
     
