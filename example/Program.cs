@@ -96,10 +96,10 @@ public static class Program {
 
 	static void Show (GameObject o) {
 		string s = o.name + " position " + o.transform.position + " rotation " + o.transform.eulerAngles + " tag " + o.tag + " active " + o.activeSelf;
-		if (o.GetComponent<UnityEngine.UI.Text> () != null) s += " text " + o.GetComponent<UnityEngine.UI.Text> ().text;
-		if (o.GetComponent<Camera> () != null) s += " fieldOfView " + o.GetComponent<Camera> ().fieldOfView.ToString (CultureInfo.InvariantCulture);
-		if (o.GetComponent<MotionBlur> () != null) s += " blurAmount " + o.GetComponent<MotionBlur> ().blurAmount.ToString ("0.###", CultureInfo.InvariantCulture);
-		if (o.GetComponent<Rigidbody> () != null) s += " centerOfMass " + o.GetComponent<Rigidbody> ().centerOfMass;
+		if (o.GetComponent<UnityEngine.UI.Text> () is UnityEngine.UI.Text text) s += " text " + text.text;
+		if (o.GetComponent<Camera> () is Camera camera) s += " fieldOfView " + camera.fieldOfView.ToString (CultureInfo.InvariantCulture);
+		if (o.GetComponent<MotionBlur> () is MotionBlur blur) s += " blurAmount " + blur.blurAmount.ToString ("0.###", CultureInfo.InvariantCulture);
+		if (o.GetComponent<Rigidbody> () is Rigidbody body) s += " centerOfMass " + body.centerOfMass;
 		Console.WriteLine (s);
 	}
 }

@@ -27,8 +27,9 @@ public static class Scenes {
 			break;
 		case 2:
 			Make ("Camera", 0, 0, -10, false).AddComponent<Camera> ();
-			Make ("SelectLevel", 0, 1, 0).AddComponent<SelectLevel> ().loading = Make ("loading", 0, -1, 0, false);
-			GameObject.Find ("loading").SetActive (false);
+			GameObject loading = Make ("loading", 0, -1, 0, false);
+			Make ("SelectLevel", 0, 1, 0).AddComponent<SelectLevel> ().loading = loading;
+			loading.SetActive (false);
 			break;
 		case 3:
 			Make ("Camera", 0, 0, -10, false).AddComponent<Camera> ();
@@ -39,7 +40,7 @@ public static class Scenes {
 			Level (level);
 			break;
 		case 6:
-			Camera buttons = Forklift (out GameObject lifter, out GameObject fork);
+			Camera buttons = Forklift (out GameObject lifter, out GameObject fork, out _, out _);
 			lifter.AddComponent<VehicleControl> ();
 			LiftShort lift = lifter.AddComponent<LiftShort> ();
 			lift.hcamera = buttons;
@@ -65,10 +66,10 @@ public static class Scenes {
 
 	/// The up and down buttons before their own camera, far from the yard, and the forklift with
 	/// its fork.
-	static Camera Forklift (out GameObject lifter, out GameObject fork) {
+	static Camera Forklift (out GameObject lifter, out GameObject fork, out GameObject up, out GameObject down) {
 		Camera buttons = Make ("ButtonCamera", 100, 0, -10, false).AddComponent<Camera> ();
-		Make ("upButton", 99, 0, 0);
-		Make ("downButton", 101, 0, 0);
+		up = Make ("upButton", 99, 0, 0);
+		down = Make ("downButton", 101, 0, 0);
 		lifter = Make ("forklifter", 0, 0, 0);
 		lifter.tag = "lifter";
 		fork = Make ("fork", 0, 0, 0.6f, true, lifter);
@@ -77,7 +78,7 @@ public static class Scenes {
 
 	/// Scene 4 loads crates onto the truck, scene 5 unloads them.
 	static void Level (int level) {
-		Camera buttons = Forklift (out GameObject lifter, out GameObject fork);
+		Camera buttons = Forklift (out GameObject lifter, out GameObject fork, out GameObject up, out GameObject down);
 		lifter.AddComponent<Rigidbody> ();
 		lifter.AddComponent<CarController> ();
 		lifter.AddComponent<Rotation> ();
@@ -131,8 +132,8 @@ public static class Scenes {
 			script.green = green;
 			script.lifter = lifter;
 			script.fork = fork;
-			script.up = GameObject.Find ("upButton");
-			script.down = GameObject.Find ("downButton");
+			script.up = up;
+			script.down = down;
 			script.arrow = arrow.transform;
 			if (level == 4) script.truckArrow = truckArrow;
 		}

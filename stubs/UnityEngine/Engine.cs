@@ -49,8 +49,7 @@ namespace UnityEngine {
 				b.started = true;
 				Call (b, "Start");
 			}
-			Camera camera = PointerCamera ();
-			if (Input.down && camera != null && Physics.Raycast (camera.ScreenPointToRay (Input.mousePosition), out RaycastHit hit)) {
+			if (Input.down && PointerCamera () is Camera camera && Physics.Raycast (camera.ScreenPointToRay (Input.mousePosition), out RaycastHit hit)) {
 				pressed = hit.collider.gameObject;
 				Send (pressed, "OnMouseDown");
 			}
