@@ -13,8 +13,8 @@ public class Timer : MonoBehaviour {
     float timeDelay;
     double start_paused_seconds=-1;
     double paused_seconds = -1;
-    GameObject TimerDispaly;
-    float temp;
+    GameObject TimerDisplay;
+    float timeLeft;
 
     /// <summary>
     /// The start time becomes now, so elapsed time starts again at 0.
@@ -31,7 +31,7 @@ public class Timer : MonoBehaviour {
 
     public new void Start()
     {
-        TimerDispaly = GameObject.Find("TimerText");
+        TimerDisplay = GameObject.Find("TimerText");
         reset();
         startTime = 0;
         start=Time.timeSinceLevelLoad;
@@ -44,9 +44,9 @@ public class Timer : MonoBehaviour {
     {
        // TimerPerlevel is indexed from scene 4, so level scenes must have index 4 or higher. For
        // example, a limit of 60 with 12.4 s elapsed shows 48.
-       temp = GameController.TimerPerlevel[Application.loadedLevel-4] - Mathf.RoundToInt((float)seconds);
+       timeLeft = GameController.TimerPerlevel[Application.loadedLevel-4] - Mathf.RoundToInt((float)seconds);
 
-       TimerDispaly.GetComponent<UnityEngine.UI.Text>().text = temp.ToString() ;
+       TimerDisplay.GetComponent<UnityEngine.UI.Text>().text = timeLeft.ToString() ;
 
         PlayerPrefs.SetInt("Seconds", Mathf.RoundToInt((float)seconds));
 
