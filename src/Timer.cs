@@ -29,7 +29,7 @@ public class Timer : MonoBehaviour {
         startTime = 0;
     }
 
-    public new void Start()
+    public void Start()
     {
         TimerDisplay = GameObject.Find("TimerText");
         reset();
