@@ -26,7 +26,7 @@ public GameObject yes,no;
             AdsTest.InitializeAdsColony();
             AdsTest.ResetToggles();
             AdsTest.InitializeChartboost();
-            SetRefrences();
+            DisplayVideoAd();
         }
         #endif
 
@@ -47,7 +47,7 @@ public GameObject yes,no;
                             Playbutton();
                             }
                             if(hit.collider.gameObject == Exit) {
-                            confomExit();
+                            confirmExit();
                             }
 
                             if(hit.collider.gameObject == More) {
@@ -67,7 +67,7 @@ public GameObject yes,no;
 			}	
 	}
 
-        void SetRefrences() 
+        void DisplayVideoAd() 
         {
         if(PlayerPrefs.GetInt("ads_vid")==0)
         {
@@ -100,7 +100,7 @@ public GameObject yes,no;
         Application.OpenURL("https://play.google.com/store/apps/developer?id=ExampleStudio");
         }
 
-        void confomExit() {
+        void confirmExit() {
         exitDailog.SetActive(true);
 
         }
