@@ -6,7 +6,7 @@ using UnityEngine;
 public class Traffic : MonoBehaviour {
     const float agentspeed = 8.0f;
 
-    NavMeshAgent nmg;
+    NavMeshAgent agent;
 
     public GameObject[] Targets;
 
@@ -15,8 +15,8 @@ public class Traffic : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        nmg = GetComponent<NavMeshAgent>();
-        nmg.speed = agentspeed;
+        agent = GetComponent<NavMeshAgent>();
+        agent.speed = agentspeed;
         counter=0;
 	}
 	
@@ -26,7 +26,7 @@ public class Traffic : MonoBehaviour {
         // Targets must not be empty.
         temp = Targets[counter];
 
-        nmg.SetDestination(temp.transform.position);
+        agent.SetDestination(temp.transform.position);
 
         // Counts as arrived within 2 units. It then moves to the next target and wraps after the
         // last.
