@@ -53,8 +53,8 @@ public class VehicleCamera : MonoBehaviour {
 			Vector3 relativePos = transform.rotation*-Vector3.forward;			
 			// Cast from height above the target; the first hit within distance pulls the camera in
 			// so geometry does not hide the vehicle.
-			float acctualDist = AdjustLineOfSight(target.position+new Vector3(0, height, 0), relativePos);
-			transform.position = target.position+new Vector3(0, height, 0) + relativePos * acctualDist;
+			float actualDist = AdjustLineOfSight(target.position+new Vector3(0, height, 0), relativePos);
+			transform.position = target.position+new Vector3(0, height, 0) + relativePos * actualDist;
 		}else{
 			// Position snaps to the fixed view while rotation eases toward it.
 			transform.position = cameraSwitchView[Switch-1].position;
