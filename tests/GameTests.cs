@@ -7,12 +7,12 @@ using Xunit;
 // The engine is static and global.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-/// Each job played through the example's commands, as a player types them.
-public class JobTests {
+/// The game played through the example's commands, as a player types them.
+public class GameTests {
 
 	// Each test starts as a fresh run that has not quit. dropDown's static outlives its scene, so a
 	// completed unloading level earlier in the run would leave it set in the loading level.
-	public JobTests () {
+	public GameTests () {
 		Engine.quit = false;
 		dropDown.shiftControl = false;
 	}
